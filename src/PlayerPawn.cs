@@ -66,6 +66,10 @@ public class PlayerPawn : MonoBehaviour {
 		s_IALover = null;
 		
 		s_fSelfEsteem = m_fMaxSelfEsteem;
+		// Statics outlive a reload, so each round starts the way the first did.
+		Manager.GameEnd = Manager.GameStarted = false;
+		PersonIA.s_iNbBroken = PersonIA.s_iNbRelation = 0;
+		s_bIsUmbrellaDeployed = true;
 
 		m_ePlayerState = PlayerState.Normal;
 		
