@@ -29,6 +29,8 @@ public static class Program {
 		Step("The force field pushes the player", 0.1f);
 		Scene.Meet(Scene.s_player, Scene.s_one);
 		Step("The player meets the One", 0.1f);
+		Engine.Frame(KeyCode.Space);
+		Step("Space: a new round", 0.1f);
 
 		var polygon = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(2, 1, 0), new Vector3(1, 1, 0), new Vector3(1, 2, 0), new Vector3(0, 2, 0) };
 		Console.WriteLine("Triangles of an L-shaped polygon: " + string.Join(" ", Triangulate.Points(polygon)));
