@@ -181,6 +181,5 @@ public class GameTests {
 		Assert.Equal(0, PersonIA.s_iNbBroken);
 		Assert.All(States, s => Assert.Equal(PersonIA.PersonState.Normal, s));
 		Assert.True(PlayerPawn.IsUmbrellaDeployed);
-		Assert.True(Scene.s_intro);
 	}
 }

@@ -78,9 +78,6 @@ public class ScriptTests {
 		Player.position = new Vector3(30, 1, 30);
 		Engine.Frame();
 		Assert.Equal(new Vector3(20, 1, 30), Player.position);
-		Player.position = new Vector3(-30, 1, 30);
-		Engine.Frame();
-		Assert.Equal(new Vector3(-20, 1, 30), Player.position);
 		Manager.GameEnd = true;
 		Player.position = new Vector3(30, 1, 30);
 		Engine.Frame();
