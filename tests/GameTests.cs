@@ -19,13 +19,12 @@ public class GameTests {
 	/// <summary>
 	/// A person comes within reach, starts hoping, and is broken once it is out of reach.
 	/// </summary>
-	static PersonIA BreakAHeart() {
+	static void BreakAHeart() {
 		var person = Scene.s_persons[0];
 		person.transform.position = new Vector3(2, 0, 0);
 		Engine.Frame();
 		person.transform.position = new Vector3(20, 0, 0);
 		Engine.Frame();
-		return person;
 	}
 
 	[Fact]
