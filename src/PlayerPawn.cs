@@ -100,7 +100,7 @@ public class PlayerPawn : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if(m_ePlayerState != PlayerState.TrueLove){
 			if(other.tag == "One"){
-				m_ePlayerState = PlayerState.InLove;
+				m_ePlayerState = PlayerState.TrueLove;
 				m_fMaxSelfEsteem *= 3;
 				Destroy(m_forceField.gameObject);
 				PlayerController.m_rigidThis.velocity = Vector3.zero;

@@ -21,9 +21,9 @@ public class TriggerConstantForce : MonoBehaviour {
 		}
 		if(other.name == "Person")   {
 			Debug.Log("Repulse Person");
-			// Persons are matched by object name, not tag, and get five times the force as
-			// Acceleration, ignoring their mass.
-			other.rigidbody.AddForce(towardPlayer() * m_fConstantForce*5, ForceMode.Acceleration);
+			// Persons are matched by object name, not tag, are pushed away from the field from
+			// their own position, and get five times the force as Acceleration, ignoring their mass.
+			other.rigidbody.AddForce((other.transform.position - m_transThis.position) * m_fConstantForce*5, ForceMode.Acceleration);
 		}
 	}
 	

@@ -27,7 +27,7 @@ public class ScriptTests {
 	}
 
 	[Fact]
-	public void ForceFieldPushesThePlayerAndFiveTimesAPerson() {
+	public void ForceFieldPushesThePlayerAndFiveTimesAPersonAway() {
 		Scene.Load();
 		Engine.Frame();
 		var field = Scene.s_forceField;
@@ -36,7 +36,7 @@ public class ScriptTests {
 		field.gameObject.SendMessage("OnTriggerStay", Scene.s_player.GetComponent<Collider>());
 		field.gameObject.SendMessage("OnTriggerStay", person.GetComponent<Collider>());
 		Assert.Equal(away * Time.deltaTime, Scene.s_player.GetComponent<Rigidbody>().velocity);
-		Assert.Equal(away * 5 * Time.deltaTime, person.rigidbody.velocity);
+		Assert.Equal((person.transform.position - field.transform.position) * field.m_fConstantForce * 5 * Time.deltaTime, person.rigidbody.velocity);
 	}
 
 	[Fact]
