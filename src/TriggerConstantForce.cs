@@ -28,7 +28,6 @@ public class TriggerConstantForce : MonoBehaviour {
 	}
 	
 	Vector3 towardPlayer(){
-		var direction = PlayerController.TransThis.position - m_transThis.position;
-		return direction;
+		return PlayerController.TransThis.position - m_transThis.position;
 	}
 }
