@@ -15,7 +15,7 @@ public static class Triangulate
 		if (points.Count < 3)
 		{
 			// Fewer than three points give an empty array, not an error.
-			return new List<int>().ToArray();
+			return new int[0];
 		}
 		
 		List<int> indices = new List<int>();
